@@ -724,10 +724,10 @@ namespace Win81ToUSB {
             return "Copying files (  " + copiedFileProgress.ToString() + " of " + fileCount.ToString() + " ) ";
         }
         private string lblCopyingProgressCurrent() {
-            return "Copting: " + currentOutput;
+            return "Copying: " + currentOutput;
         }
         private string lblCopyingProgressFiles() {
-            return "Copting files (  " + isoFileDVDProgress.ToString() + " of " + totalProgress.ToString() + " ) ";
+            return "Copying files (  " + isoFileDVDProgress.ToString() + " of " + totalProgress.ToString() + " ) ";
         }
         private void btnAbout_Click(object sender, EventArgs e) {
             WinForm_About();
@@ -1225,7 +1225,7 @@ namespace Win81ToUSB {
                         source = reader2.OpenFile(file, FileMode.Open);
                         using (dest = new FileStream(usbDirectoryAsync + file, FileMode.Create, FileAccess.Write)) {
                             currentOutput = file;
-                            currentOutputPath();
+                            Invoke((Action)currentOutputPath);
                             source.CopyTo(dest);
                             isoFileDVDProgress++;
                         }
