@@ -21,6 +21,8 @@ namespace Win81ToUSB.Tests {
 
         public static frmMain ShowMain() {
             UseFormsContext();
+            // A control touched off the UI thread then throws, as on Windows, instead of passing.
+            Control.CheckForIllegalCrossThreadCalls = true;
             frmMain form = new frmMain();
             form.Show();
             Application.DoEvents();
