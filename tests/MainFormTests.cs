@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using static Win81ToUSB.Tests.TestSupport;
@@ -55,7 +56,7 @@ namespace Win81ToUSB.Tests {
             using (frmMain form = ShowMain()) {
                 Field<RadioButton>(form, "radISO").Checked = true;
                 // The dialog is modal: the test goes on from the file it would hand back.
-                form.GetType().GetField("fileName", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, iso);
+                form.GetType().GetField("fileName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, iso);
                 Call(form, "ForceTextBoxUpdateTxtIsoDir");
                 Assert.Equal(iso, Field<TextBox>(form, "txtISOdir").Text);
                 Assert.Equal("ISO (2 KB)", Field<GroupBox>(form, "grpWinSource").Text);
@@ -91,7 +92,8 @@ namespace Win81ToUSB.Tests {
             UseFormsContext();
             frmAbout about = new frmAbout();
             about.Show();
-            Assert.Equal("Korduene - Win8.1ToUSB v" + Application.ProductVersion, Field<Label>(about, "lblName").Text);
+            string version = typeof(frmAbout).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
+            Assert.Equal("Korduene - Win8.1ToUSB v" + version, Field<Label>(about, "lblName").Text);
             Field<Button>(about, "Button1").PerformClick();
             Assert.True(about.IsDisposed);
 
