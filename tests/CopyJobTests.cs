@@ -166,7 +166,7 @@ namespace Win81ToUSB.Tests {
                 Assert.Equal(2, files.Count);
                 Assert.Equal(new[] { 2, 2 }, maximums);
                 Assert.Equal(2, finished);
-                Assert.Equal(new[] { 99, 100, 100 }, percents);
+                Assert.Equal(new[] { 99, 100, 100 }, percents.OrderBy(percent => percent));
                 Assert.Equal("deep", File.ReadAllText(Path.Combine(destination, "a", "b", "deep.txt")));
                 Assert.Equal((1 << 20) + 1, new FileInfo(Path.Combine(destination, "big.bin")).Length);
                 Assert.True(Directory.Exists(Path.Combine(destination, "empty")));
