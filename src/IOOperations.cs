@@ -20,9 +20,10 @@ namespace Win81ToUSB {
         public event EventHandler<int> ProgressOverAll;
 
         /// <summary>
-        /// Raised once all is copied, on the thread that called DirectoyCopyEx.
+        /// Raised once the copy ends, on the thread that called DirectoyCopyEx. Its Error is what
+        /// stopped the copy, or null once all is copied.
         /// </summary>
-        public event EventHandler Completed;
+        public event AsyncCompletedEventHandler Completed;
 
         /// <summary>
         /// Copies every folder and file under source to the same place under destination on a
@@ -33,7 +34,7 @@ namespace Win81ToUSB {
             OverallProgressBar.Maximum = files.Length;
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += (sender, e) => CopyAll(source, destination, files);
-            worker.RunWorkerCompleted += (sender, e) => OnCompleted();
+            worker.RunWorkerCompleted += (sender, e) => OnCompleted(e);
             worker.RunWorkerAsync();
         }
 
@@ -68,8 +69,8 @@ namespace Win81ToUSB {
             if (ProgressChanged != null) ProgressChanged(this, new ProgressChangedEventArgs(percent, null));
         }
 
-        private void OnCompleted() {
-            if (Completed != null) Completed(this, EventArgs.Empty);
+        private void OnCompleted(AsyncCompletedEventArgs e) {
+            if (Completed != null) Completed(this, e);
         }
     }
 }

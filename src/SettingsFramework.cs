@@ -44,6 +44,7 @@ namespace Win81ToUSB
          // With no file path set, saving silently does nothing.
          if (SettingsFile != null && SettingsFile != String.Empty)
          {
+            Stream stream = null;
             try
             {
                Dictionary<string, string> settingsTemp = 
@@ -51,7 +52,7 @@ namespace Win81ToUSB
                settingsTemp = Settings;
                // FileMode.Create truncates any existing file, so the whole dictionary is rewritten
                // on every save.
-               Stream stream = new FileStream(SettingsFile, 
+               stream = new FileStream(SettingsFile, 
                   FileMode.Create, FileAccess.Write, FileShare.None);
                BinaryWriter writer = new BinaryWriter(stream);
                // File layout: an Int32 entry count, then each key and value written as
@@ -78,6 +79,11 @@ namespace Win81ToUSB
                   MessageBoxButtons.OK, 
                   MessageBoxIcon.Warning);
             }
+            finally
+            {
+               // A failed write still closes the file, so it is not left locked.
+               if (stream != null) stream.Close();
+            }
          }
       }
 
@@ -92,11 +98,11 @@ namespace Win81ToUSB
          // call can retry.
          if (!loaded && SettingsFile != null && SettingsFile != String.Empty)
          {
+            Stream stream = null;
             try
             {
-               // FileShare.None means this fails while another handle has the file open, including
-               // an unclosed writer from SaveSettings.
-               Stream stream = new FileStream(SettingsFile, 
+               // FileShare.None means this fails while another handle has the file open.
+               stream = new FileStream(SettingsFile, 
                   FileMode.Open, FileAccess.Read, FileShare.None);
                BinaryReader reader = new BinaryReader(stream);
                // The read order must match SaveSettings: an Int32 count, then that many key and
@@ -125,6 +131,11 @@ namespace Win81ToUSB
                   "Settings file not found",
                   MessageBoxButtons.OK,
                   MessageBoxIcon.Warning);
+            }
+            finally
+            {
+               // A truncated or corrupt file still closes, so a later save or load can open it.
+               if (stream != null) stream.Close();
             }
          }
       }

@@ -289,12 +289,18 @@ namespace Win81ToUSB
 			My_Button1_Click();
 			
 		}		
+		private void LinkLabel1_LinkClicked(System.Object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
+		{
+			// Opens the website that the link shows.
+			Process.Start("http://" + LinkLabel1.Text);
+		}
 		private void Construct()
 		{
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(Form_KeyDown);
 			Load += new System.EventHandler(this_Load);
 			
 			Button1.Click += new System.EventHandler(Button1_Click);
+			LinkLabel1.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(LinkLabel1_LinkClicked);
 			
 		}
 		

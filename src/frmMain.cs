@@ -698,6 +698,9 @@ namespace Win81ToUSB {
         private string lblDVDText() {
             return "DVD (" + FileSizeConverter.ConvertSize(new DriveInfo(cbDVD.SelectedItem.ToString().ToString()).TotalSize) + ")";
         }
+        private bool IsDvdReady() {
+            return new DriveInfo(cbDVD.SelectedItem.ToString()).IsReady;
+        }
         private bool IsIsoSelected() {
             return File.Exists(txtISOdir.Text);
         }
@@ -859,8 +862,9 @@ namespace Win81ToUSB {
             grpWinSource.Text = lblDVDText();
         }
         private void lblTextStatus() {
-            // lblDVDText needs a selected drive, so with none the fixed DVD prompt is shown.
-            if (cbDVD.SelectedItem == null) grpWinSource_Default();
+            // lblDVDText needs a selected drive with a disc in it, so otherwise the fixed DVD prompt
+            // is shown.
+            if (cbDVD.SelectedItem == null || !IsDvdReady()) grpWinSource_Default();
             else grpWinSource_SelectionIndexChanged();
         }
         #endregion DVD status label
@@ -938,12 +942,14 @@ namespace Win81ToUSB {
 
         #region Start of formatting after some checks for DVD or Iso
         private void disableControls() {
+            done = true;
             btnRefresh.Enabled = false;
             grpWinSource.Enabled = false;
             grpDriveList.Enabled = false;
             grpUSBName.Enabled = false;
         }
         private void enableControls() {
+            done = false;
             btnRefresh.Enabled = true;
             grpWinSource.Enabled = true;
             grpDriveList.Enabled = true;
@@ -980,6 +986,9 @@ namespace Win81ToUSB {
             // A blank name is replaced before formatting so the volume always receives a label.
             if (string.IsNullOrWhiteSpace(txtUSBName.Text)) setDefaultUSBName();
 
+            // Each run counts its files and fills prgAll from zero.
+            copiedFileProgress = isoFileDVDProgress = 0;
+            prgAll.Value = 0;
             formatUsbStart();
             formatUsbGetHold();
         }
@@ -1077,8 +1086,9 @@ namespace Win81ToUSB {
                     Invoke(action);
                 }
             };
-            // Runs when IOOperations reports completion and only writes "Done." to the log.
-            ioOperation.Completed += (sender, e) => { beginCopyingFilesForDVD(); };           
+            // Runs when IOOperations reports completion and writes "Done." to the log, or what
+            // stopped the copy.
+            ioOperation.Completed += (sender, e) => { if (e.Error == null) beginCopyingFilesForDVD(); else copyFailed(e.Error); };           
             ioOperation.ProgressOverAll += (sender, e) => {
 
                 if (progressBarFromEventsOA != null)
@@ -1128,6 +1138,13 @@ namespace Win81ToUSB {
             rtbLog.ScrollToCaret();
         }
 
+        private void copyFailed(Exception error) {
+            rtbLog.SelectionFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular);
+            rtbLog.SelectionColor = Color.FromArgb(192, 0, 0);
+            rtbLog.AppendText(error.Message + System.Environment.NewLine);
+            rtbLog.ScrollToCaret();
+        }
+
         private void FormatUsbIso() {
             get_isoFileTmpPath();
             getIsoFileName();
@@ -1157,7 +1174,7 @@ namespace Win81ToUSB {
                 FileStream dest;
 
                 foreach (string file in reader.GetFiles(@"\boot", "*.*", SearchOption.AllDirectories)) {
-                    source = reader.OpenFile(file, FileMode.Open);
+                    using (source = reader.OpenFile(file, FileMode.Open))
                     using (dest = new FileStream(isoFile + file, FileMode.Create, FileAccess.Write)) {
                         source.CopyTo(dest);
                     }
@@ -1180,8 +1197,8 @@ namespace Win81ToUSB {
 
             string[] commands = new string[]
             {
-                fileDVD,
-                "CD \\BOOT",
+                "CD /D " + fileDVD,
+                "CD BOOT",
                 "BOOTSECT.EXE /NT60 " + fileUSB2
             };
             cMDExecute.Execute(commands,0, true, true);
@@ -1222,7 +1239,7 @@ namespace Win81ToUSB {
                     FileStream dest;
 
                     foreach (string file in reader2.GetFiles(@"", "*.*", SearchOption.AllDirectories)) {
-                        source = reader2.OpenFile(file, FileMode.Open);
+                        using (source = reader2.OpenFile(file, FileMode.Open))
                         using (dest = new FileStream(usbDirectoryAsync + file, FileMode.Create, FileAccess.Write)) {
                             currentOutput = file;
                             Invoke((Action)currentOutputPath);
@@ -1237,7 +1254,8 @@ namespace Win81ToUSB {
             // controls can be touched directly.
             ioThreadWorker.RunWorkerCompleted += (ss, cm) => {
                 enableControls();
-                DoneProcessing();
+                if (cm.Error == null) DoneProcessing();
+                else copyFailed(cm.Error);
             };
             ioThreadWorker.RunWorkerAsync();
         }
@@ -1312,7 +1330,7 @@ namespace Win81ToUSB {
 
         private void ICheckThis() {
 
-            if (cbDVD.SelectedItem == null) enableControls();
+            if (cbDVD.SelectedItem == null || !IsDvdReady()) enableControls();
             else checkBtnStartText();
         }
 

@@ -26,6 +26,30 @@ namespace Win81ToUSB.Tests {
             return Field<RichTextBox>(form, "rtbLog").Text;
         }
 
+        static int Count(string text, string part) {
+            return text.Split(new[] { part }, StringSplitOptions.None).Length - 1;
+        }
+
+        /// <summary>
+        /// The first click takes the button from "Cancel" back to "Start", the second starts a run;
+        /// then waits until the run has logged its end once more.
+        /// </summary>
+        static void RunAgain(frmMain form, string end) {
+            int ends = Count(Log(form), end);
+            ClickStart(form);
+            ClickStart(form);
+            PumpUntil(() => Count(Log(form), end) > ends);
+        }
+
+        /// <summary>
+        /// Puts a folder where the copy must write the file, and gives the error that this causes.
+        /// </summary>
+        static string BlockFile(string path) {
+            File.Delete(path);
+            Directory.CreateDirectory(path);
+            return Record.Exception(() => File.Create(path)).Message;
+        }
+
         [Fact]
         public void IsoJobFormatsWritesTheBootSectorAndCopiesTheImage() {
             string tree = NewFolder();
@@ -43,11 +67,14 @@ namespace Win81ToUSB.Tests {
                 Field<TextBox>(form, "txtUSBName").Text = "my usb&del|x";
                 ClickStart(form);
                 Assert.Equal("Cancel", Field<Button>(form, "btnStart").Text);
+                // A device change during the run leaves the chosen drives as they are.
+                SendDeviceChange(form, new IntPtr(1));
+                Assert.Equal(usb, Field<ComboBox>(form, "cbUSB").SelectedItem);
                 PumpUntil(() => Log(form).Contains("Done."));
 
                 Assert.Equal(new[] {
                     "/C format " + usb + " /q /FS:FAT32 /y /v:myusbdelx",
-                    "/C " + bootTemp + " & CD \\BOOT & BOOTSECT.EXE /NT60 " + usb
+                    "/C CD /D " + bootTemp + " & CD BOOT & BOOTSECT.EXE /NT60 " + usb
                 }, shell.Calls);
                 Assert.Equal("bcd data", File.ReadAllText(Path.Combine(bootTemp, "boot", "bcd")));
                 Assert.Equal("bcd data", File.ReadAllText(Path.Combine(usb, "boot", "bcd")));
@@ -59,6 +86,14 @@ namespace Win81ToUSB.Tests {
                 Assert.Contains("Copying: \\boot\\fonts\\font.ttf", log);
                 Assert.Contains("of 3 )", Field<GroupBox>(form, "grpLog").Text);
                 Assert.True(Field<GroupBox>(form, "grpWinSource").Enabled);
+
+                File.Delete(Path.Combine(usb, "setup.exe"));
+                RunAgain(form, "Done.");
+                Assert.Equal("setup data", File.ReadAllText(Path.Combine(usb, "setup.exe")));
+
+                string error = BlockFile(Path.Combine(usb, "setup.exe"));
+                RunAgain(form, error);
+                Assert.Equal(2, Count(Log(form), "Done."));
             }
         }
 
@@ -90,6 +125,15 @@ namespace Win81ToUSB.Tests {
                 Assert.Contains("3 of 3 )", Field<GroupBox>(form, "grpLog").Text);
                 Assert.Equal(3, Field<ProgressBar>(form, "prgAll").Value);
                 Assert.Equal(100, Field<ProgressBar>(form, "prgCurrent").Value);
+
+                File.Delete(Path.Combine(usb, "setup.exe"));
+                RunAgain(form, "Done.");
+                Assert.Equal("setup", File.ReadAllText(Path.Combine(usb, "setup.exe")));
+                Assert.Contains("3 of 3 )", Field<GroupBox>(form, "grpLog").Text);
+
+                string error = BlockFile(Path.Combine(usb, "setup.exe"));
+                RunAgain(form, error);
+                Assert.Equal(2, Count(Log(form), "Done."));
             }
         }
 

@@ -7,7 +7,6 @@ using static Win81ToUSB.Tests.TestSupport;
 
 namespace Win81ToUSB.Tests {
     public class MainFormTests {
-        const int WM_DEVICECHANGE = 0x0219;
         const string dvdPrompt = "Windows Source DVD (Insert or mount DVD)";
         const string isoPrompt = "Windows Source ISO (Browse and select an ISO file)";
 
@@ -80,11 +79,6 @@ namespace Win81ToUSB.Tests {
                 SendDeviceChange(form, new IntPtr(1));
                 Assert.Equal(0, dvd.Items.Count + usb.Items.Count);
             }
-        }
-
-        static void SendDeviceChange(Form form, IntPtr lParam) {
-            Message message = Message.Create(form.Handle, WM_DEVICECHANGE, IntPtr.Zero, lParam);
-            Call(form, "WndProc", message);
         }
 
         [Fact]

@@ -1,6 +1,9 @@
+using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Win81ToUSB.Tests {
@@ -45,6 +48,38 @@ namespace Win81ToUSB.Tests {
             SettingsFramework.AddInt("count", 2);
             SettingsFramework.LoadSettings();
             Assert.Equal(2, SettingsFramework.GetInt("count"));
+        }
+
+        [Fact]
+        public void AFailedLoadLeavesTheFileFreeToSaveAndLoad() {
+            File.WriteAllBytes(SettingsFramework.SettingsFile, new byte[] { 1, 0, 0, 0 });
+            Assert.Equal(1, CloseMessageBoxes(SettingsFramework.LoadSettings));
+
+            SettingsFramework.AddInt("count", 3);
+            Assert.Equal(0, CloseMessageBoxes(() => {
+                SettingsFramework.SaveSettings();
+                SettingsFramework.InitializeSettings();
+                SettingsFramework.LoadSettings();
+            }));
+            Assert.Equal(3, SettingsFramework.GetInt("count"));
+        }
+
+        /// <summary>
+        /// Closes each message box that the action shows, and counts them.
+        /// </summary>
+        static int CloseMessageBoxes(Action action) {
+            int closed = 0;
+            using (Timer closer = new Timer { Interval = 50 }) {
+                closer.Tick += (sender, e) => {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().ToList()) {
+                        box.Close();
+                        closed++;
+                    }
+                };
+                closer.Start();
+                action();
+            }
+            return closed;
         }
 
         [Fact]

@@ -37,6 +37,12 @@ namespace Win81ToUSB.Tests {
             return owner.GetType().GetMethod(name, Private).Invoke(owner, args);
         }
 
+        public static void SendDeviceChange(Form form, IntPtr lParam) {
+            const int WM_DEVICECHANGE = 0x0219;
+            Message message = Message.Create(form.Handle, WM_DEVICECHANGE, IntPtr.Zero, lParam);
+            Call(form, "WndProc", message);
+        }
+
         public static void PumpUntil(Func<bool> done) {
             Stopwatch watch = Stopwatch.StartNew();
             while (!done()) {
