@@ -1340,8 +1340,9 @@ namespace Win81ToUSB {
         }
 
         /// <summary>
-        /// A run starts only with a USB drive selected. DVD mode also needs a selected DVD drive,
-        /// and ISO mode needs a non-blank path. Otherwise the inputs are just re-enabled.
+        /// A run starts only with a USB drive selected. DVD mode also needs a selected DVD drive
+        /// that holds a disc, and ISO mode needs a non-blank path. Otherwise the inputs are just
+        /// re-enabled.
         /// </summary>
         private void checkForUSBFormat() {
             if (cbUSB.SelectedItem == null) enableControls();
