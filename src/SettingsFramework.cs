@@ -47,9 +47,6 @@ namespace Win81ToUSB
             Stream stream = null;
             try
             {
-               Dictionary<string, string> settingsTemp = 
-                  new Dictionary<string, string>();
-               settingsTemp = Settings;
                // FileMode.Create truncates any existing file, so the whole dictionary is rewritten
                // on every save.
                stream = new FileStream(SettingsFile, 
@@ -58,10 +55,10 @@ namespace Win81ToUSB
                // File layout: an Int32 entry count, then each key and value written as
                // BinaryWriter strings (a length prefix and UTF-8 bytes). A null dictionary is
                // written as a count of 0, so LoadSettings reads back an empty dictionary.
-               writer.Write(settingsTemp == null ? 0 : settingsTemp.Count);
-               if (settingsTemp != null)
+               writer.Write(Settings == null ? 0 : Settings.Count);
+               if (Settings != null)
                {
-                  foreach (KeyValuePair<string, string> setting in settingsTemp)
+                  foreach (KeyValuePair<string, string> setting in Settings)
                   {
                      writer.Write(setting.Key);
                      // A null value is stored as an empty string, so it loads back as "" rather

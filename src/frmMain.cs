@@ -54,7 +54,6 @@ namespace Win81ToUSB {
         List<string> isoFilesSelectedList = new List<string>();
         string btnStartText = "Start";
         string thisDrive = string.Empty;
-        bool DefaultProcStart = true;
 
         public frmMain() {
             InitializeComponent();
@@ -696,7 +695,7 @@ namespace Win81ToUSB {
             EnableDisable();
         }
         private string lblDVDText() {
-            return "DVD (" + FileSizeConverter.ConvertSize(new DriveInfo(cbDVD.SelectedItem.ToString().ToString()).TotalSize) + ")";
+            return "DVD (" + FileSizeConverter.ConvertSize(new DriveInfo(cbDVD.SelectedItem.ToString()).TotalSize) + ")";
         }
         private bool IsDvdReady() {
             return new DriveInfo(cbDVD.SelectedItem.ToString()).IsReady;
@@ -764,8 +763,7 @@ namespace Win81ToUSB {
             // whose LParam carries data trigger a reload; those with zero LParam are ignored.
             if (m.Msg == WM_DEVICECHANGE)
             {
-                IntPtr lparam = m.LParam;
-                if (lparam != IntPtr.Zero)
+                if (m.LParam != IntPtr.Zero)
                 {
                     loadDriveLetters();
                 }
@@ -793,7 +791,7 @@ namespace Win81ToUSB {
         }
 
         private void AddDriveLetters_DVDCondition() {
-            if (new DriveInfo(thisDrive.ToString()).DriveType == dvdDrive) {
+            if (new DriveInfo(thisDrive).DriveType == dvdDrive) {
                 AddDriveLetter_DVD();
             }
             else {
@@ -806,7 +804,7 @@ namespace Win81ToUSB {
         }
 
         private void AddDriveLetters_USBCondition() {
-            if (new DriveInfo(thisDrive.ToString()).DriveType == usbDrive) {
+            if (new DriveInfo(thisDrive).DriveType == usbDrive) {
                 AddDriveLetter_USB();
             }
         }
@@ -927,8 +925,7 @@ namespace Win81ToUSB {
             of.Title = "";
             // With single selection FileNames holds exactly the chosen file.
             of.Multiselect = false;
-            DialogResult folderDialogResult = of.ShowDialog();
-            if (folderDialogResult == DialogResult.OK) {
+            if (of.ShowDialog() == DialogResult.OK) {
                 fileName = of.FileName;
                 isoFilesSelectedList = of.FileNames.ToList();
                 ForceTextBoxUpdateTxtIsoDir();
@@ -975,7 +972,7 @@ namespace Win81ToUSB {
         }
 
         private void ChangeBtnStartText_Start() {
-            btnStart.Text = "Start";
+            btnStart.Text = btnStartText;
         }
 
         private void setDefaultUSBName() {
@@ -1007,7 +1004,7 @@ namespace Win81ToUSB {
             // The trailing backslash is stripped so "E:\" becomes "E:". With the label "MY USB"
             // the command is "format E: /q /FS:FAT32 /y /v:MYUSB"; /y suppresses the confirmation
             // prompt. The next step runs only from CommandExecuted.
-            cMDExecute.Execute("format " + cbUSB.SelectedItem.ToString().ToString().Replace("\\", string.Empty) + " /q /FS:FAT32 /y /v:" + SafeVolumeLabel(txtUSBName.Text), 0, true, true);
+            cMDExecute.Execute("format " + cbUSB.SelectedItem.ToString().Replace("\\", string.Empty) + " /q /FS:FAT32 /y /v:" + SafeVolumeLabel(txtUSBName.Text), 0, true, true);
             cMDExecute.CommandExecuted += (sender, e) => { getForFormatComplete(); };
         }
 
@@ -1044,8 +1041,8 @@ namespace Win81ToUSB {
 
         private void beginBootSectorCopy_Cmdline() {
             CMDExecute cMDExecute = new CMDExecute();
-            string fileDVD = cbDVD.SelectedItem.ToString().ToString();
-            string fileUSB2 = cbUSB.SelectedItem.ToString().ToString();
+            string fileDVD = cbDVD.SelectedItem.ToString();
+            string fileUSB2 = cbUSB.SelectedItem.ToString();
 
             // A drive root such as "D:\" has no parent and becomes "D:", which the shell treats as
             // a drive switch. For "D:\" and "E:\" the commands are "D:", "CD \BOOT", "BOOTSECT.EXE
@@ -1068,37 +1065,23 @@ namespace Win81ToUSB {
         }
 
         private void tripToCopyfilesFromDVD() {
-
-            Pririza.Designer.Components.ProgressBar progressBarFromEvents = null;
-            Pririza.Designer.Components.ProgressBar progressBarFromEventsOA = null;
-            progressBarFromEvents = prgCurrent;
-            progressBarFromEventsOA = prgAll;
-
             IOOperations ioOperation = new IOOperations();
-            ioOperation.OverallProgressBar = progressBarFromEventsOA;
+            ioOperation.OverallProgressBar = prgAll;
             // IOOperations events are handled through Invoke so the bars are changed only on the
             // UI thread.
             ioOperation.ProgressChanged += (sender, e) => {
-
-                if (progressBarFromEvents != null)
-                {
-                    Action action = () => progressBarFromEvents.Value = e.ProgressPercentage;
-                    Invoke(action);
-                }
+                Action action = () => prgCurrent.Value = e.ProgressPercentage;
+                Invoke(action);
             };
             // Runs when IOOperations reports completion and writes "Done." to the log, or what
             // stopped the copy.
             ioOperation.Completed += (sender, e) => { if (e.Error == null) beginCopyingFilesForDVD(); else copyFailed(e.Error); };           
             ioOperation.ProgressOverAll += (sender, e) => {
-
-                if (progressBarFromEventsOA != null)
-                {
-                    // Overall progress is added to the bar's value, and fileCount follows
-                    // prgAll.Maximum for the "of" count in the log header.
-                    Action action = () => progressBarFromEventsOA.Value += e;
-                    Invoke(action);
-                    fileCount = progressBarFromEventsOA.Maximum;
-                }
+                // Overall progress is added to the bar's value, and fileCount follows
+                // prgAll.Maximum for the "of" count in the log header.
+                Action action = () => prgAll.Value += e;
+                Invoke(action);
+                fileCount = prgAll.Maximum;
             };
             ioOperation.currentFile += (sender, e) => {
             
@@ -1111,7 +1094,7 @@ namespace Win81ToUSB {
                 }));
             };
 
-            ioOperation.DirectoyCopyEx(cbDVD.SelectedItem.ToString().ToString(), cbUSB.SelectedItem.ToString().ToString());
+            ioOperation.DirectoyCopyEx(cbDVD.SelectedItem.ToString(), cbUSB.SelectedItem.ToString());
         }
 
         private void FormattingText() {
@@ -1154,13 +1137,11 @@ namespace Win81ToUSB {
         private void get_isoFileTmpPath() {
             // The path is the same on every run, so boot files from an earlier run are overwritten
             // through FileMode.Create.
-            string basePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Windows.Forms.Application.ProductName + "_tmpBootSect");
-            isoFile = basePath;
+            isoFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Windows.Forms.Application.ProductName + "_tmpBootSect");
         }
 
         private void getIsoFileName() {
-            string isoFileName = txtISOdir.Text;
-            using (FileStream iso = File.Open(isoFileName, FileMode.Open)) {
+            using (FileStream iso = File.Open(txtISOdir.Text, FileMode.Open)) {
 
                 UdfReader reader = new UdfReader(iso);
                 new CDReader(iso, false, true);
@@ -1170,12 +1151,9 @@ namespace Win81ToUSB {
                     System.IO.Directory.CreateDirectory(isoFile + dir);
                 }
                 //Copy the files.
-                Stream source;
-                FileStream dest;
-
                 foreach (string file in reader.GetFiles(@"\boot", "*.*", SearchOption.AllDirectories)) {
-                    using (source = reader.OpenFile(file, FileMode.Open))
-                    using (dest = new FileStream(isoFile + file, FileMode.Create, FileAccess.Write)) {
+                    using (Stream source = reader.OpenFile(file, FileMode.Open))
+                    using (FileStream dest = new FileStream(isoFile + file, FileMode.Create, FileAccess.Write)) {
                         source.CopyTo(dest);
                     }
                 }
@@ -1184,8 +1162,8 @@ namespace Win81ToUSB {
 
         private void completeBootSectorCopyIsoProcess() {
             CMDExecute cMDExecute = new CMDExecute();
-            string fileDVD = isoFile.ToString();
-            string fileUSB2 = cbUSB.SelectedItem.ToString().ToString();
+            string fileDVD = isoFile;
+            string fileUSB2 = cbUSB.SelectedItem.ToString();
 
             // isoFile is a folder under the temp path, which always has a parent, so it is passed
             // unchanged.
@@ -1235,12 +1213,9 @@ namespace Win81ToUSB {
                     }
 
                     //Copy the files.
-                    Stream source;
-                    FileStream dest;
-
                     foreach (string file in reader2.GetFiles(@"", "*.*", SearchOption.AllDirectories)) {
-                        using (source = reader2.OpenFile(file, FileMode.Open))
-                        using (dest = new FileStream(usbDirectoryAsync + file, FileMode.Create, FileAccess.Write)) {
+                        using (Stream source = reader2.OpenFile(file, FileMode.Open))
+                        using (FileStream dest = new FileStream(usbDirectoryAsync + file, FileMode.Create, FileAccess.Write)) {
                             currentOutput = file;
                             Invoke((Action)currentOutputPath);
                             source.CopyTo(dest);
@@ -1323,8 +1298,7 @@ namespace Win81ToUSB {
         }
 
         private void ProcedureStartCheck_radDvd() {
-            // DefaultProcStart is true, so this branch means DVD mode.
-            if (radDVD.Checked == DefaultProcStart) ICheckThis();
+            if (radDVD.Checked) ICheckThis();
             else RadChecked();
         }
 
