@@ -691,7 +691,7 @@ namespace Win81ToUSB {
             return new List<string>(Directory.GetLogicalDrives());
         }
         private void radDVD_CheckedChanged(object sender, EventArgs e) {
-            lblTextStatus();
+            lblDVDtextStatus();
             EnableDisable();
         }
         private string lblDVDText() {
@@ -775,11 +775,11 @@ namespace Win81ToUSB {
         }
 
         #region Custom code
-        private void CreateIsoButtons_Checked() {
+        private void CheckDvdButton() {
             radDVD.Checked = true;
         }
 
-        private void AddDriveLetters_DVD() {
+        private void AddDriveLetters() {
             foreach (string d in listDrives()) {
                 // The helpers below read thisDrive, so it must be set before they are called.
                 thisDrive = d;
@@ -817,10 +817,10 @@ namespace Win81ToUSB {
         /// Both lists are emptied and refilled together. An empty list keeps SelectedIndex -1, so
         /// SelectedItem stays null, which the start checks test.
         /// </summary>
-        private void ClearDriveListBoxes() {
+        private void ReloadDriveListBoxes() {
             ClearDropDownDVD();
             ClearDropDownUSB();
-            AddDriveLetters_DVD();
+            AddDriveLetters();
             ComboBoxSelectedFirstChoiceDVD();
             ComboBoxSelectedFirstChoiceUSB();
         }
@@ -847,49 +847,49 @@ namespace Win81ToUSB {
         private void loadDriveLetters() {
             // While done is true, the lists are left unchanged.
             if (done) return;
-            else ClearDriveListBoxes(); // Loads the drive letters to the drive letter list boxes
+            else ReloadDriveListBoxes(); // Loads the drive letters to the drive letter list boxes
         }
 
         #endregion Drive letter list AutoLoad
 
         #region DVD status label
-        private void grpWinSource_Default() {
+        private void grpWinSource_DVDDefault() {
             grpWinSource.Text = winSourceDVD;
         }
-        private void grpWinSource_SelectionIndexChanged() {
+        private void grpWinSource_DVDSelected() {
             grpWinSource.Text = lblDVDText();
         }
-        private void lblTextStatus() {
+        private void lblDVDtextStatus() {
             // lblDVDText needs a selected drive with a disc in it, so otherwise the fixed DVD prompt
             // is shown.
-            if (cbDVD.SelectedItem == null || !IsDvdReady()) grpWinSource_Default();
-            else grpWinSource_SelectionIndexChanged();
+            if (cbDVD.SelectedItem == null || !IsDvdReady()) grpWinSource_DVDDefault();
+            else grpWinSource_DVDSelected();
         }
         #endregion DVD status label
 
         private void LoadDefaults() {
             // Checking radDVD fires its handler before any drive is listed, so the group title
             // starts with the default DVD text.
-            CreateIsoButtons_Checked();
+            CheckDvdButton();
             loadDriveLetters();
         }
         #region ISO status label
-        private void grpWinISO_IsEmpty_txtISOdir() {
+        private void grpWinSource_ISODefault() {
             grpWinSource.Text = winSourceISO;
         }
-        private void grpWinSource_IsSelected() {
+        private void grpWinSource_ISOSelected() {
             grpWinSource.Text = lblISOText();
         }
         private void lblISOtextStatus() {
-            if (string.IsNullOrWhiteSpace(txtISOdir.Text)) grpWinISO_IsEmpty_txtISOdir(); // if empty (no fileName) ...
-            else grpWinSourceIsSelected();
+            if (string.IsNullOrWhiteSpace(txtISOdir.Text)) grpWinSource_ISODefault(); // if empty (no fileName) ...
+            else grpWinSource_IfISOExists();
         }
 
-        private void grpWinSourceIsSelected() {
+        private void grpWinSource_IfISOExists() {
             // If the text names a file that does not exist, the title is left as it was, because
             // FileInfo.Length would throw.
             if (IsIsoSelected())
-                grpWinSource_IsSelected();
+                grpWinSource_ISOSelected();
         }
         #endregion ISO status label
 
@@ -897,7 +897,7 @@ namespace Win81ToUSB {
         private void EnableDisable() {
             if (radDVD.Checked == true) {
                 BrowseButtonDisable();
-                ComboBoxDVDDisable_Enable();
+                ComboBoxDVDEnable();
             }
             else {
                 ComboBoxDVDDisable();
@@ -910,7 +910,7 @@ namespace Win81ToUSB {
         private void ComboBoxDVDDisable() {
             cbDVD.Enabled = false;
         }
-        private void ComboBoxDVDDisable_Enable() {
+        private void ComboBoxDVDEnable() {
             cbDVD.Enabled = true;
         }
         private void ButtonBrowseEnable() {
@@ -987,7 +987,7 @@ namespace Win81ToUSB {
             copiedFileProgress = isoFileDVDProgress = 0;
             prgAll.Value = 0;
             formatUsbStart();
-            formatUsbGetHold();
+            formatUsbExecute();
         }
 
         private void formatUsbStart() {
@@ -999,13 +999,13 @@ namespace Win81ToUSB {
             rtbLog.ScrollToCaret();
         }
 
-        private void formatUsbGetHold() {
+        private void formatUsbExecute() {
             CMDExecute cMDExecute = new CMDExecute();
             // The trailing backslash is stripped so "E:\" becomes "E:". With the label "MY USB"
             // the command is "format E: /q /FS:FAT32 /y /v:MYUSB"; /y suppresses the confirmation
             // prompt. The next step runs only from CommandExecuted.
             cMDExecute.Execute("format " + cbUSB.SelectedItem.ToString().Replace("\\", string.Empty) + " /q /FS:FAT32 /y /v:" + SafeVolumeLabel(txtUSBName.Text), 0, true, true);
-            cMDExecute.CommandExecuted += (sender, e) => { getForFormatComplete(); };
+            cMDExecute.CommandExecuted += (sender, e) => { formatUsbComplete(); };
         }
 
         /// <summary>
@@ -1022,14 +1022,14 @@ namespace Win81ToUSB {
             return safeLabel.ToString();
         }
 
-        private void getForFormatComplete() {
+        private void formatUsbComplete() {
             // The DVD path runs BOOTSECT from the disc itself. The ISO path first extracts the
             // boot folder to a temp folder.
             if (radDVD.Checked) {
                 beginBootSectorCopyDVD();
                 beginBootSectorCopy_Cmdline();
             }
-            else FormatUsbIso();
+            else beginBootSectorCopyIso();
         }
 
         private void beginBootSectorCopyDVD() {
@@ -1061,10 +1061,10 @@ namespace Win81ToUSB {
                 "BOOTSECT.EXE /NT60 " + fileUSB2
             };
             cMDExecute.Execute(commands,0,true,true);
-            cMDExecute.CommandExecuted += (sender, e) => { tripToCopyfilesFromDVD(); };
+            cMDExecute.CommandExecuted += (sender, e) => { copyFilesFromDVD(); };
         }
 
-        private void tripToCopyfilesFromDVD() {
+        private void copyFilesFromDVD() {
             IOOperations ioOperation = new IOOperations();
             ioOperation.OverallProgressBar = prgAll;
             // IOOperations events are handled through Invoke so the bars are changed only on the
@@ -1075,7 +1075,7 @@ namespace Win81ToUSB {
             };
             // Runs when IOOperations reports completion and writes "Done." to the log, or what
             // stopped the copy.
-            ioOperation.Completed += (sender, e) => { if (e.Error == null) beginCopyingFilesForDVD(); else copyFailed(e.Error); };           
+            ioOperation.Completed += (sender, e) => { if (e.Error == null) doneCopyingFilesFromDVD(); else copyFailed(e.Error); };           
             ioOperation.ProgressOverAll += (sender, e) => {
                 // Overall progress is added to the bar's value, and fileCount follows
                 // prgAll.Maximum for the "of" count in the log header.
@@ -1114,7 +1114,7 @@ namespace Win81ToUSB {
             grpLog.Text = lblFormattingProgressFiles();
         }
 
-        private void beginCopyingFilesForDVD() {
+        private void doneCopyingFilesFromDVD() {
             rtbLog.SelectionFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular);
             rtbLog.SelectionColor = Color.FromArgb(0, 192, 0);
             rtbLog.AppendText("Done." + System.Environment.NewLine);
@@ -1128,19 +1128,19 @@ namespace Win81ToUSB {
             rtbLog.ScrollToCaret();
         }
 
-        private void FormatUsbIso() {
-            get_isoFileTmpPath();
-            getIsoFileName();
+        private void beginBootSectorCopyIso() {
+            setIsoTmpPath();
+            extractIsoBootFolder();
             completeBootSectorCopyIsoProcess();
         }
 
-        private void get_isoFileTmpPath() {
+        private void setIsoTmpPath() {
             // The path is the same on every run, so boot files from an earlier run are overwritten
             // through FileMode.Create.
             isoFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Windows.Forms.Application.ProductName + "_tmpBootSect");
         }
 
-        private void getIsoFileName() {
+        private void extractIsoBootFolder() {
             using (FileStream iso = File.Open(txtISOdir.Text, FileMode.Open)) {
 
                 UdfReader reader = new UdfReader(iso);
@@ -1180,10 +1180,10 @@ namespace Win81ToUSB {
                 "BOOTSECT.EXE /NT60 " + fileUSB2
             };
             cMDExecute.Execute(commands,0, true, true);
-            cMDExecute.CommandExecuted += (sender, e) => { tripToCopyfilesFromISO(); };
+            cMDExecute.CommandExecuted += (sender, e) => { copyFilesFromISO(); };
         }
 
-        private void tripToCopyfilesFromISO() {
+        private void copyFilesFromISO() {
             // The path and drive are read from the controls here, on the UI thread, so the worker
             // below never reads them.
             string isoFilePathAsync = txtISOdir.Text;
@@ -1201,7 +1201,7 @@ namespace Win81ToUSB {
                 }
             }
             totalProgress = filecounted;
-            progressPreValidation();
+            prepareIsoProgress();
             BackgroundWorker ioThreadWorker = new BackgroundWorker();
 
             ioThreadWorker.DoWork += (o, d) => {
@@ -1217,7 +1217,7 @@ namespace Win81ToUSB {
                         using (Stream source = reader2.OpenFile(file, FileMode.Open))
                         using (FileStream dest = new FileStream(usbDirectoryAsync + file, FileMode.Create, FileAccess.Write)) {
                             currentOutput = file;
-                            Invoke((Action)currentOutputPath);
+                            Invoke((Action)showCurrentOutput);
                             source.CopyTo(dest);
                             isoFileDVDProgress++;
                         }
@@ -1234,7 +1234,7 @@ namespace Win81ToUSB {
             };
             ioThreadWorker.RunWorkerAsync();
         }
-        private void progressPreValidation() {
+        private void prepareIsoProgress() {
             // The ISO path reports no per-file percentage, so the current bar only animates while
             // prgAll counts files.
             prgCurrent.Style = ProgressBarStyle.Marquee;
@@ -1255,13 +1255,13 @@ namespace Win81ToUSB {
             about.ShowDialog();
         }
 
-        private void currentOutputPath() {
-            CurentOutputMessage();
+        private void showCurrentOutput() {
+            CurrentOutputMessage();
             AllFilesProcessValueFormatting();
-            PrgAll();
+            PrgAllIsoProgress();
         }
 
-        private void CurentOutputMessage() {
+        private void CurrentOutputMessage() {
             rtbLog.SelectionFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular);
             rtbLog.SelectionColor = Color.FromArgb(0, 0, 0);
             rtbLog.AppendText(lblCopyingProgressCurrent() + System.Environment.NewLine);
@@ -1272,16 +1272,16 @@ namespace Win81ToUSB {
         /// The colour must be set before the text is appended, and scrolling comes last.
         /// </summary>
         private void DoneProcessing() {
-            CompleteIsoProcessCopyBootSectorText();
-            RtbTextSelectionWithFontAndColor();
+            RtbTextSelectionFont();
+            RtbTextSelectionColor();
             RtbLogAppendedTextProcessDone();
             RtbLogAppendedTextProcessWithScrollToCaret();
         }
-        private void CompleteIsoProcessCopyBootSectorText() {
+        private void RtbTextSelectionFont() {
             rtbLog.SelectionFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular);
         }
 
-        private void RtbTextSelectionWithFontAndColor() {
+        private void RtbTextSelectionColor() {
             rtbLog.SelectionColor = Color.FromArgb(0, 192, 0);
         }
 
@@ -1298,17 +1298,17 @@ namespace Win81ToUSB {
         }
 
         private void ProcedureStartCheck_radDvd() {
-            if (radDVD.Checked) ICheckThis();
-            else RadChecked();
+            if (radDVD.Checked) checkDVDSource();
+            else checkISOSource();
         }
 
-        private void ICheckThis() {
+        private void checkDVDSource() {
 
             if (cbDVD.SelectedItem == null || !IsDvdReady()) enableControls();
             else checkBtnStartText();
         }
 
-        private void RadChecked() {
+        private void checkISOSource() {
             if (string.IsNullOrWhiteSpace(txtISOdir.Text)) enableControls();
             else checkBtnStartText();
         }
@@ -1325,7 +1325,7 @@ namespace Win81ToUSB {
 
         #endregion
 
-        private void PrgAll() {
+        private void PrgAllIsoProgress() {
             prgAll.Value = isoFileDVDProgress;
         }
         #endregion
