@@ -20,8 +20,8 @@ namespace Win81ToUSB {
         int fileCount;
         int copiedFileProgress;
         string currentFile;
-        int isoFileDVDProgress;
-        string isoFile;
+        int isoFileProgress;
+        string isoTmpPath;
         int totalProgress;
         string currentOutput;
         frmAbout about;
@@ -46,8 +46,8 @@ namespace Win81ToUSB {
         private Pririza.Designer.Components.ComboBox cbDVD = new Pririza.Designer.Components.ComboBox();
         private Pririza.Designer.Components.RadioButton radISO = new Pririza.Designer.Components.RadioButton();
         private Pririza.Designer.Components.RadioButton radDVD = new Pririza.Designer.Components.RadioButton();
-        DriveType dvdDrive = DriveType.CDRom;
-        DriveType usbDrive = DriveType.Removable;
+        DriveType dvdDriveType = DriveType.CDRom;
+        DriveType usbDriveType = DriveType.Removable;
         string winSourceDVD = "Windows Source DVD (Insert or mount DVD)";
         string winSourceISO = "Windows Source ISO (Browse and select an ISO file)";
         string fileName = string.Empty;
@@ -729,7 +729,7 @@ namespace Win81ToUSB {
             return "Copying: " + currentOutput;
         }
         private string lblCopyingProgressFiles() {
-            return "Copying files (  " + isoFileDVDProgress.ToString() + " of " + totalProgress.ToString() + " ) ";
+            return "Copying files (  " + isoFileProgress.ToString() + " of " + totalProgress.ToString() + " ) ";
         }
         private void btnAbout_Click(object sender, EventArgs e) {
             WinForm_About();
@@ -791,7 +791,7 @@ namespace Win81ToUSB {
         }
 
         private void AddDriveLetters_DVDCondition() {
-            if (new DriveInfo(thisDrive).DriveType == dvdDrive) {
+            if (new DriveInfo(thisDrive).DriveType == dvdDriveType) {
                 AddDriveLetter_DVD();
             }
             else {
@@ -804,7 +804,7 @@ namespace Win81ToUSB {
         }
 
         private void AddDriveLetters_USBCondition() {
-            if (new DriveInfo(thisDrive).DriveType == usbDrive) {
+            if (new DriveInfo(thisDrive).DriveType == usbDriveType) {
                 AddDriveLetter_USB();
             }
         }
@@ -984,7 +984,7 @@ namespace Win81ToUSB {
             if (string.IsNullOrWhiteSpace(txtUSBName.Text)) setDefaultUSBName();
 
             // Each run counts its files and fills prgAll from zero.
-            copiedFileProgress = isoFileDVDProgress = 0;
+            copiedFileProgress = isoFileProgress = 0;
             prgAll.Value = 0;
             formatUsbStart();
             formatUsbExecute();
@@ -1000,12 +1000,12 @@ namespace Win81ToUSB {
         }
 
         private void formatUsbExecute() {
-            CMDExecute cMDExecute = new CMDExecute();
+            CMDExecute cmdExecute = new CMDExecute();
             // The trailing backslash is stripped so "E:\" becomes "E:". With the label "MY USB"
             // the command is "format E: /q /FS:FAT32 /y /v:MYUSB"; /y suppresses the confirmation
             // prompt. The next step runs only from CommandExecuted.
-            cMDExecute.Execute("format " + cbUSB.SelectedItem.ToString().Replace("\\", string.Empty) + " /q /FS:FAT32 /y /v:" + SafeVolumeLabel(txtUSBName.Text), 0, true, true);
-            cMDExecute.CommandExecuted += (sender, e) => { formatUsbComplete(); };
+            cmdExecute.Execute("format " + cbUSB.SelectedItem.ToString().Replace("\\", string.Empty) + " /q /FS:FAT32 /y /v:" + SafeVolumeLabel(txtUSBName.Text), 0, true, true);
+            cmdExecute.CommandExecuted += (sender, e) => { formatUsbComplete(); };
         }
 
         /// <summary>
@@ -1040,28 +1040,28 @@ namespace Win81ToUSB {
         }
 
         private void beginBootSectorCopy_Cmdline() {
-            CMDExecute cMDExecute = new CMDExecute();
-            string fileDVD = cbDVD.SelectedItem.ToString();
-            string fileUSB2 = cbUSB.SelectedItem.ToString();
+            CMDExecute cmdExecute = new CMDExecute();
+            string dvdPath = cbDVD.SelectedItem.ToString();
+            string usbPath = cbUSB.SelectedItem.ToString();
 
             // A drive root such as "D:\" has no parent and becomes "D:", which the shell treats as
             // a drive switch. For "D:\" and "E:\" the commands are "D:", "CD \BOOT", "BOOTSECT.EXE
             // /NT60 E:". Their order matters, because BOOTSECT.EXE is reached through the folder
             // entered first.
-            if (new DirectoryInfo(fileDVD).Parent == null) 
-                fileDVD = fileDVD.Replace("\\", string.Empty);
+            if (new DirectoryInfo(dvdPath).Parent == null) 
+                dvdPath = dvdPath.Replace("\\", string.Empty);
 
-            if (new DirectoryInfo(fileUSB2).Parent == null)
-                fileUSB2 = fileUSB2.Replace("\\", string.Empty);
+            if (new DirectoryInfo(usbPath).Parent == null)
+                usbPath = usbPath.Replace("\\", string.Empty);
 
             string[] commands = new string[]
             {
-                fileDVD,
+                dvdPath,
                 "CD \\BOOT",
-                "BOOTSECT.EXE /NT60 " + fileUSB2
+                "BOOTSECT.EXE /NT60 " + usbPath
             };
-            cMDExecute.Execute(commands,0,true,true);
-            cMDExecute.CommandExecuted += (sender, e) => { copyFilesFromDVD(); };
+            cmdExecute.Execute(commands,0,true,true);
+            cmdExecute.CommandExecuted += (sender, e) => { copyFilesFromDVD(); };
         }
 
         private void copyFilesFromDVD() {
@@ -1137,7 +1137,7 @@ namespace Win81ToUSB {
         private void setIsoTmpPath() {
             // The path is the same on every run, so boot files from an earlier run are overwritten
             // through FileMode.Create.
-            isoFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Windows.Forms.Application.ProductName + "_tmpBootSect");
+            isoTmpPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Windows.Forms.Application.ProductName + "_tmpBootSect");
         }
 
         private void extractIsoBootFolder() {
@@ -1146,14 +1146,14 @@ namespace Win81ToUSB {
                 UdfReader reader = new UdfReader(iso);
                 new CDReader(iso, false, true);
                 // Directories are created before the files so each FileStream below has an
-                // existing folder. Reader paths are appended to isoFile as they are.
+                // existing folder. Reader paths are appended to isoTmpPath as they are.
                 foreach (string dir in reader.GetDirectories(@"\boot", "*.*", SearchOption.AllDirectories)) {
-                    System.IO.Directory.CreateDirectory(isoFile + dir);
+                    System.IO.Directory.CreateDirectory(isoTmpPath + dir);
                 }
                 //Copy the files.
                 foreach (string file in reader.GetFiles(@"\boot", "*.*", SearchOption.AllDirectories)) {
                     using (Stream source = reader.OpenFile(file, FileMode.Open))
-                    using (FileStream dest = new FileStream(isoFile + file, FileMode.Create, FileAccess.Write)) {
+                    using (FileStream dest = new FileStream(isoTmpPath + file, FileMode.Create, FileAccess.Write)) {
                         source.CopyTo(dest);
                     }
                 }
@@ -1161,42 +1161,42 @@ namespace Win81ToUSB {
         }
 
         private void completeBootSectorCopyIsoProcess() {
-            CMDExecute cMDExecute = new CMDExecute();
-            string fileDVD = isoFile;
-            string fileUSB2 = cbUSB.SelectedItem.ToString();
+            CMDExecute cmdExecute = new CMDExecute();
+            string tmpPath = isoTmpPath;
+            string usbPath = cbUSB.SelectedItem.ToString();
 
-            // isoFile is a folder under the temp path, which always has a parent, so it is passed
+            // isoTmpPath is a folder under the temp path, which always has a parent, so it is passed
             // unchanged.
-            if (new DirectoryInfo(fileDVD).Parent == null)
-                fileDVD = fileDVD.Replace("\\", string.Empty);
+            if (new DirectoryInfo(tmpPath).Parent == null)
+                tmpPath = tmpPath.Replace("\\", string.Empty);
 
-            if (new DirectoryInfo(fileUSB2).Parent == null)
-                fileUSB2 = fileUSB2.Replace("\\", string.Empty);
+            if (new DirectoryInfo(usbPath).Parent == null)
+                usbPath = usbPath.Replace("\\", string.Empty);
 
             string[] commands = new string[]
             {
-                "CD /D " + fileDVD,
+                "CD /D " + tmpPath,
                 "CD BOOT",
-                "BOOTSECT.EXE /NT60 " + fileUSB2
+                "BOOTSECT.EXE /NT60 " + usbPath
             };
-            cMDExecute.Execute(commands,0, true, true);
-            cMDExecute.CommandExecuted += (sender, e) => { copyFilesFromISO(); };
+            cmdExecute.Execute(commands,0, true, true);
+            cmdExecute.CommandExecuted += (sender, e) => { copyFilesFromISO(); };
         }
 
         private void copyFilesFromISO() {
             // The path and drive are read from the controls here, on the UI thread, so the worker
             // below never reads them.
-            string isoFilePathAsync = txtISOdir.Text;
-            string usbDirectoryAsync = cbUSB.SelectedItem.ToString();
+            string isoFilePath = txtISOdir.Text;
+            string usbDirectory = cbUSB.SelectedItem.ToString();
             int filecounted = 0;
             // File.Open with only a mode opens for read and write with no sharing, so a mounted or
             // otherwise open ISO fails here. The log text tells the user about this.
-            using (FileStream iso = File.Open(isoFilePathAsync, FileMode.Open)) {
+            using (FileStream iso = File.Open(isoFilePath, FileMode.Open)) {
                 UdfReader reader = new UdfReader(iso);
                 new CDReader(iso, false, true);
                 // This first pass only counts files so that prgAll.Maximum is known before any
                 // copying starts. An image with no files leaves Maximum at 0.
-                foreach (string ii in reader.GetFiles(@"", "*.*", SearchOption.AllDirectories)) {
+                foreach (string file in reader.GetFiles(@"", "*.*", SearchOption.AllDirectories)) {
                     filecounted++;
                 }
             }
@@ -1204,22 +1204,22 @@ namespace Win81ToUSB {
             prepareIsoProgress();
             BackgroundWorker ioThreadWorker = new BackgroundWorker();
 
-            ioThreadWorker.DoWork += (o, d) => {
-                using (FileStream iso2 = File.Open(isoFilePathAsync, FileMode.Open)) {
+            ioThreadWorker.DoWork += (sender, e) => {
+                using (FileStream iso2 = File.Open(isoFilePath, FileMode.Open)) {
                     UdfReader reader2 = new UdfReader(iso2);
                     new CDReader(iso2, false, true);
                     foreach (string dir in reader2.GetDirectories(@"", "*.*", SearchOption.AllDirectories)) {
-                        System.IO.Directory.CreateDirectory(usbDirectoryAsync + dir);
+                        System.IO.Directory.CreateDirectory(usbDirectory + dir);
                     }
 
                     //Copy the files.
                     foreach (string file in reader2.GetFiles(@"", "*.*", SearchOption.AllDirectories)) {
                         using (Stream source = reader2.OpenFile(file, FileMode.Open))
-                        using (FileStream dest = new FileStream(usbDirectoryAsync + file, FileMode.Create, FileAccess.Write)) {
+                        using (FileStream dest = new FileStream(usbDirectory + file, FileMode.Create, FileAccess.Write)) {
                             currentOutput = file;
                             Invoke((Action)showCurrentOutput);
                             source.CopyTo(dest);
-                            isoFileDVDProgress++;
+                            isoFileProgress++;
                         }
                     }
                 }
@@ -1227,10 +1227,10 @@ namespace Win81ToUSB {
 
             // BackgroundWorker started from the UI thread raises this event on that thread, so
             // controls can be touched directly.
-            ioThreadWorker.RunWorkerCompleted += (ss, cm) => {
+            ioThreadWorker.RunWorkerCompleted += (sender, e) => {
                 enableControls();
-                if (cm.Error == null) DoneProcessing();
-                else copyFailed(cm.Error);
+                if (e.Error == null) DoneProcessing();
+                else copyFailed(e.Error);
             };
             ioThreadWorker.RunWorkerAsync();
         }
@@ -1326,7 +1326,7 @@ namespace Win81ToUSB {
         #endregion
 
         private void PrgAllIsoProgress() {
-            prgAll.Value = isoFileDVDProgress;
+            prgAll.Value = isoFileProgress;
         }
         #endregion
     }
