@@ -20,7 +20,7 @@ namespace Win81ToUSB {
         public event EventHandler<int> ProgressOverAll;
 
         /// <summary>
-        /// Raised once the copy ends, on the thread that called DirectoyCopyEx. Its Error is what
+        /// Raised once the copy ends, on the thread that called DirectoryCopyEx. Its Error is what
         /// stopped the copy, or null once all is copied.
         /// </summary>
         public event AsyncCompletedEventHandler Completed;
@@ -29,7 +29,7 @@ namespace Win81ToUSB {
         /// Copies every folder and file under source to the same place under destination on a
         /// background thread, and returns at once.
         /// </summary>
-        public void DirectoyCopyEx(string source, string destination) {
+        public void DirectoryCopyEx(string source, string destination) {
             string[] files = Directory.GetFiles(source, "*", SearchOption.AllDirectories);
             OverallProgressBar.Maximum = files.Length;
             BackgroundWorker worker = new BackgroundWorker();

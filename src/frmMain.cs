@@ -1094,7 +1094,7 @@ namespace Win81ToUSB {
                 }));
             };
 
-            ioOperation.DirectoyCopyEx(cbDVD.SelectedItem.ToString(), cbUSB.SelectedItem.ToString());
+            ioOperation.DirectoryCopyEx(cbDVD.SelectedItem.ToString(), cbUSB.SelectedItem.ToString());
         }
 
         private void FormattingText() {

@@ -202,7 +202,7 @@ namespace Win81ToUSB.Tests {
                 copy.ProgressChanged += (sender, e) => percents.Add(e.ProgressPercentage);
                 copy.ProgressOverAll += (sender, count) => finished += count;
                 copy.Completed += (sender, e) => completedOn.Add(Thread.CurrentThread.ManagedThreadId);
-                copy.DirectoyCopyEx(source, destination);
+                copy.DirectoryCopyEx(source, destination);
                 PumpUntil(() => completedOn.Count > 0);
                 Application.DoEvents();
 
