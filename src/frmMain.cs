@@ -70,7 +70,7 @@ namespace Win81ToUSB {
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.ClientSize = new System.Drawing.Size(351, 421);
             this.AllowDrop = true;
-            this.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.AutoScroll = false;
             this.AutoSize = false;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Tile;
@@ -78,7 +78,7 @@ namespace Win81ToUSB {
             this.Dock = System.Windows.Forms.DockStyle.None;
             this.Enabled = true;
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.Icon = ResMan.GetIcon("Win8.1ToUSBicon.ico");
             this.IsMdiContainer = false;
             this.KeyPreview = false;
@@ -104,7 +104,7 @@ namespace Win81ToUSB {
             // btnAbout
             // 
             this.btnAbout.AllowDrop = false;
-            this.btnAbout.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnAbout.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.btnAbout.AutoEllipsis = false;
             this.btnAbout.AutoSize = false;
             this.btnAbout.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Tile;
@@ -116,7 +116,7 @@ namespace Win81ToUSB {
             this.btnAbout.Enabled = true;
             this.btnAbout.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             this.btnAbout.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.btnAbout.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.btnAbout.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.btnAbout.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.btnAbout.Location = new System.Drawing.Point(12, 388);
             this.btnAbout.MaximumSize = new System.Drawing.Size(0, 0);
@@ -139,7 +139,7 @@ namespace Win81ToUSB {
             // btnSupport
             // 
             this.btnSupport.AllowDrop = false;
-            this.btnSupport.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnSupport.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.btnSupport.AutoEllipsis = false;
             this.btnSupport.AutoSize = false;
             this.btnSupport.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Tile;
@@ -151,7 +151,7 @@ namespace Win81ToUSB {
             this.btnSupport.Enabled = true;
             this.btnSupport.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             this.btnSupport.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.btnSupport.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.btnSupport.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.btnSupport.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.btnSupport.Location = new System.Drawing.Point(59, 388);
             this.btnSupport.MaximumSize = new System.Drawing.Size(0, 0);
@@ -174,7 +174,7 @@ namespace Win81ToUSB {
             // btnRefresh
             // 
             this.btnRefresh.AllowDrop = false;
-            this.btnRefresh.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnRefresh.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.btnRefresh.AutoEllipsis = false;
             this.btnRefresh.AutoSize = false;
             this.btnRefresh.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Tile;
@@ -186,7 +186,7 @@ namespace Win81ToUSB {
             this.btnRefresh.Enabled = true;
             this.btnRefresh.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             this.btnRefresh.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.btnRefresh.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.btnRefresh.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.btnRefresh.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.btnRefresh.Location = new System.Drawing.Point(154, 388);
             this.btnRefresh.MaximumSize = new System.Drawing.Size(0, 0);
@@ -209,7 +209,7 @@ namespace Win81ToUSB {
             // btnStart
             // 
             this.btnStart.AllowDrop = false;
-            this.btnStart.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnStart.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.btnStart.AutoEllipsis = false;
             this.btnStart.AutoSize = false;
             this.btnStart.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Tile;
@@ -221,7 +221,7 @@ namespace Win81ToUSB {
             this.btnStart.Enabled = true;
             this.btnStart.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             this.btnStart.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.btnStart.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.btnStart.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.btnStart.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.btnStart.Location = new System.Drawing.Point(249, 388);
             this.btnStart.MaximumSize = new System.Drawing.Size(0, 0);
@@ -243,10 +243,10 @@ namespace Win81ToUSB {
             // 
             // prgAll
             // 
-            this.prgAll.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.prgAll.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.prgAll.Dock = System.Windows.Forms.DockStyle.None;
             this.prgAll.Enabled = true;
-            this.prgAll.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+            this.prgAll.ForeColor = System.Drawing.Color.FromArgb(51, 153, 255);
             this.prgAll.Location = new System.Drawing.Point(12, 372);
             this.prgAll.MarqueeAnimationSpeed = 100;
             this.prgAll.Maximum = 100;
@@ -265,10 +265,10 @@ namespace Win81ToUSB {
             // 
             // prgCurrent
             // 
-            this.prgCurrent.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.prgCurrent.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.prgCurrent.Dock = System.Windows.Forms.DockStyle.None;
             this.prgCurrent.Enabled = true;
-            this.prgCurrent.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(153)))), ((int)(((byte)(255)))));
+            this.prgCurrent.ForeColor = System.Drawing.Color.FromArgb(51, 153, 255);
             this.prgCurrent.Location = new System.Drawing.Point(12, 356);
             this.prgCurrent.MarqueeAnimationSpeed = 100;
             this.prgCurrent.Maximum = 100;
@@ -287,14 +287,14 @@ namespace Win81ToUSB {
             // 
             // grpLog
             // 
-            this.grpLog.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.grpLog.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.grpLog.AutoSize = false;
             this.grpLog.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Tile;
             this.grpLog.Dock = System.Windows.Forms.DockStyle.None;
             this.grpLog.Enabled = true;
             this.grpLog.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             this.grpLog.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.grpLog.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.grpLog.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.grpLog.Location = new System.Drawing.Point(12, 219);
             this.grpLog.MaximumSize = new System.Drawing.Size(0, 0);
             this.grpLog.MinimumSize = new System.Drawing.Size(0, 0);
@@ -309,7 +309,7 @@ namespace Win81ToUSB {
             // rtbLog
             // 
             this.rtbLog.AcceptsTab = false;
-            this.rtbLog.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.rtbLog.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.rtbLog.AutoWordSelection = false;
             this.rtbLog.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.rtbLog.BulletIndent = 0;
@@ -318,7 +318,7 @@ namespace Win81ToUSB {
             this.rtbLog.EnableAutoDragDrop = false;
             this.rtbLog.Enabled = true;
             this.rtbLog.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.rtbLog.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(128)))), ((int)(((byte)(0)))));
+            this.rtbLog.ForeColor = System.Drawing.Color.FromArgb(0, 128, 0);
             this.rtbLog.HideSelection = true;
             this.rtbLog.Location = new System.Drawing.Point(3, 16);
             this.rtbLog.MaximumSize = new System.Drawing.Size(0, 0);
@@ -344,14 +344,14 @@ namespace Win81ToUSB {
             // 
             // grpUSBName
             // 
-            this.grpUSBName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.grpUSBName.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.grpUSBName.AutoSize = false;
             this.grpUSBName.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Tile;
             this.grpUSBName.Dock = System.Windows.Forms.DockStyle.None;
             this.grpUSBName.Enabled = true;
             this.grpUSBName.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             this.grpUSBName.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.grpUSBName.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.grpUSBName.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.grpUSBName.Location = new System.Drawing.Point(13, 160);
             this.grpUSBName.MaximumSize = new System.Drawing.Size(0, 0);
             this.grpUSBName.MinimumSize = new System.Drawing.Size(0, 0);
@@ -368,15 +368,15 @@ namespace Win81ToUSB {
             this.txtUSBName.AcceptsReturn = false;
             this.txtUSBName.AcceptsTab = false;
             this.txtUSBName.AllowDrop = false;
-            this.txtUSBName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.txtUSBName.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.txtUSBName.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.None;
-            this.txtUSBName.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
+            this.txtUSBName.BackColor = System.Drawing.Color.FromArgb(255, 255, 255);
             this.txtUSBName.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.txtUSBName.CharacterCasing = System.Windows.Forms.CharacterCasing.Upper;
             this.txtUSBName.Dock = System.Windows.Forms.DockStyle.None;
             this.txtUSBName.Enabled = true;
             this.txtUSBName.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.txtUSBName.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.txtUSBName.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.txtUSBName.HideSelection = true;
             this.txtUSBName.Location = new System.Drawing.Point(7, 20);
             this.txtUSBName.MaximumSize = new System.Drawing.Size(0, 0);
@@ -399,14 +399,14 @@ namespace Win81ToUSB {
             // 
             // grpDriveList
             // 
-            this.grpDriveList.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.grpDriveList.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.grpDriveList.AutoSize = false;
             this.grpDriveList.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Tile;
             this.grpDriveList.Dock = System.Windows.Forms.DockStyle.None;
             this.grpDriveList.Enabled = true;
             this.grpDriveList.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             this.grpDriveList.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.grpDriveList.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.grpDriveList.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.grpDriveList.Location = new System.Drawing.Point(13, 101);
             this.grpDriveList.MaximumSize = new System.Drawing.Size(0, 0);
             this.grpDriveList.MinimumSize = new System.Drawing.Size(0, 0);
@@ -421,9 +421,9 @@ namespace Win81ToUSB {
             // cbUSB
             // 
             this.cbUSB.AllowDrop = false;
-            this.cbUSB.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.cbUSB.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.cbUSB.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.None;
-            this.cbUSB.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
+            this.cbUSB.BackColor = System.Drawing.Color.FromArgb(255, 255, 255);
             this.cbUSB.DisplayMember = "";
             this.cbUSB.Dock = System.Windows.Forms.DockStyle.None;
             this.cbUSB.DrawMode = System.Windows.Forms.DrawMode.Normal;
@@ -433,7 +433,7 @@ namespace Win81ToUSB {
             this.cbUSB.Enabled = true;
             this.cbUSB.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             this.cbUSB.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.cbUSB.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.cbUSB.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.cbUSB.FormatString = "";
             this.cbUSB.FormattingEnabled = true;
             this.cbUSB.IntegralHeight = true;
@@ -456,14 +456,14 @@ namespace Win81ToUSB {
             // 
             // grpWinSource
             // 
-            this.grpWinSource.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.grpWinSource.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.grpWinSource.AutoSize = false;
             this.grpWinSource.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Tile;
             this.grpWinSource.Dock = System.Windows.Forms.DockStyle.None;
             this.grpWinSource.Enabled = true;
             this.grpWinSource.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             this.grpWinSource.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.grpWinSource.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.grpWinSource.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.grpWinSource.Location = new System.Drawing.Point(13, 13);
             this.grpWinSource.MaximumSize = new System.Drawing.Size(0, 0);
             this.grpWinSource.MinimumSize = new System.Drawing.Size(0, 0);
@@ -478,7 +478,7 @@ namespace Win81ToUSB {
             // btnBrowse
             // 
             this.btnBrowse.AllowDrop = false;
-            this.btnBrowse.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnBrowse.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.btnBrowse.AutoEllipsis = false;
             this.btnBrowse.AutoSize = false;
             this.btnBrowse.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Tile;
@@ -490,7 +490,7 @@ namespace Win81ToUSB {
             this.btnBrowse.Enabled = true;
             this.btnBrowse.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             this.btnBrowse.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.btnBrowse.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.btnBrowse.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.btnBrowse.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.btnBrowse.Location = new System.Drawing.Point(292, 47);
             this.btnBrowse.MaximumSize = new System.Drawing.Size(0, 0);
@@ -515,14 +515,14 @@ namespace Win81ToUSB {
             this.txtISOdir.AcceptsReturn = false;
             this.txtISOdir.AcceptsTab = false;
             this.txtISOdir.AllowDrop = false;
-            this.txtISOdir.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.txtISOdir.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.txtISOdir.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.None;
             this.txtISOdir.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.txtISOdir.CharacterCasing = System.Windows.Forms.CharacterCasing.Normal;
             this.txtISOdir.Dock = System.Windows.Forms.DockStyle.None;
             this.txtISOdir.Enabled = true;
             this.txtISOdir.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.txtISOdir.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.txtISOdir.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.txtISOdir.HideSelection = true;
             this.txtISOdir.Location = new System.Drawing.Point(62, 48);
             this.txtISOdir.MaximumSize = new System.Drawing.Size(0, 0);
@@ -546,9 +546,9 @@ namespace Win81ToUSB {
             // cbDVD
             // 
             this.cbDVD.AllowDrop = false;
-            this.cbDVD.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.cbDVD.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.cbDVD.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.None;
-            this.cbDVD.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
+            this.cbDVD.BackColor = System.Drawing.Color.FromArgb(255, 255, 255);
             this.cbDVD.DisplayMember = "";
             this.cbDVD.Dock = System.Windows.Forms.DockStyle.None;
             this.cbDVD.DrawMode = System.Windows.Forms.DrawMode.Normal;
@@ -558,7 +558,7 @@ namespace Win81ToUSB {
             this.cbDVD.Enabled = true;
             this.cbDVD.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             this.cbDVD.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.cbDVD.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.cbDVD.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.cbDVD.FormatString = "";
             this.cbDVD.FormattingEnabled = true;
             this.cbDVD.IntegralHeight = true;
@@ -582,7 +582,7 @@ namespace Win81ToUSB {
             // radISO
             // 
             this.radISO.AllowDrop = false;
-            this.radISO.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.radISO.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.radISO.Appearance = System.Windows.Forms.Appearance.Normal;
             this.radISO.AutoCheck = true;
             this.radISO.AutoEllipsis = false;
@@ -597,7 +597,7 @@ namespace Win81ToUSB {
             this.radISO.Enabled = true;
             this.radISO.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             this.radISO.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.radISO.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.radISO.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.radISO.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.radISO.Location = new System.Drawing.Point(7, 50);
             this.radISO.MaximumSize = new System.Drawing.Size(0, 0);
@@ -620,7 +620,7 @@ namespace Win81ToUSB {
             // radDVD
             // 
             this.radDVD.AllowDrop = false;
-            this.radDVD.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
+            this.radDVD.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
             this.radDVD.Appearance = System.Windows.Forms.Appearance.Normal;
             this.radDVD.AutoCheck = true;
             this.radDVD.AutoEllipsis = false;
@@ -635,7 +635,7 @@ namespace Win81ToUSB {
             this.radDVD.Enabled = true;
             this.radDVD.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             this.radDVD.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
-            this.radDVD.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.radDVD.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.radDVD.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.radDVD.Location = new System.Drawing.Point(7, 20);
             this.radDVD.MaximumSize = new System.Drawing.Size(0, 0);
