@@ -16,7 +16,7 @@ namespace Win81ToUSB {
     public class frmMain : Form {
         const int WM_DEVICECHANGE = 0x0219;
         bool isThereDVD;
-        bool done;
+        bool running;
         int fileCount;
         int copiedFileProgress;
         string currentFile;
@@ -845,8 +845,8 @@ namespace Win81ToUSB {
         #region Drive letter list AutoLoad
 
         private void loadDriveLetters() {
-            // While done is true, the lists are left unchanged.
-            if (done) return;
+            // While running is true, the lists are left unchanged.
+            if (running) return;
             else ReloadDriveListBoxes(); // Loads the drive letters to the drive letter list boxes
         }
 
@@ -939,14 +939,14 @@ namespace Win81ToUSB {
 
         #region Start of formatting after some checks for DVD or Iso
         private void disableControls() {
-            done = true;
+            running = true;
             btnRefresh.Enabled = false;
             grpWinSource.Enabled = false;
             grpDriveList.Enabled = false;
             grpUSBName.Enabled = false;
         }
         private void enableControls() {
-            done = false;
+            running = false;
             btnRefresh.Enabled = true;
             grpWinSource.Enabled = true;
             grpDriveList.Enabled = true;
