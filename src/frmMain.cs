@@ -719,10 +719,10 @@ namespace Win81ToUSB {
         private void btnStart_Click(object sender, EventArgs e) {
             checkForUSBFormat();
         }
-        private string lblFormattingProgressCurrent() {
+        private string lblDVDCopyingProgressCurrent() {
             return "Copying: " + currentFile;
         }
-        private string lblFormattingProgressFiles() {
+        private string lblDVDCopyingProgressFiles() {
             return "Copying files (  " + copiedFileProgress.ToString() + " of " + fileCount.ToString() + " ) ";
         }
         private string lblCopyingProgressCurrent() {
@@ -1090,14 +1090,14 @@ namespace Win81ToUSB {
                 copiedFileProgress++;
 
                 this.Invoke((Action)(() => {
-                    FormattingText();
+                    DVDCopyingText();
                 }));
             };
 
             ioOperation.DirectoryCopyEx(cbDVD.SelectedItem.ToString(), cbUSB.SelectedItem.ToString());
         }
 
-        private void FormattingText() {
+        private void DVDCopyingText() {
 
             formatCopyLogAndProgressFiles();
             formatCopyLogAndProgressOverAll();
@@ -1106,12 +1106,12 @@ namespace Win81ToUSB {
         private void formatCopyLogAndProgressFiles() {
             rtbLog.SelectionFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular);
             rtbLog.SelectionColor = Color.FromArgb(0, 0, 0);
-            rtbLog.AppendText(lblFormattingProgressCurrent() + System.Environment.NewLine);
+            rtbLog.AppendText(lblDVDCopyingProgressCurrent() + System.Environment.NewLine);
             rtbLog.ScrollToCaret();
         }
 
         private void formatCopyLogAndProgressOverAll() {
-            grpLog.Text = lblFormattingProgressFiles();
+            grpLog.Text = lblDVDCopyingProgressFiles();
         }
 
         private void doneCopyingFilesFromDVD() {
