@@ -725,10 +725,10 @@ namespace Win81ToUSB {
         private string lblDVDCopyingProgressFiles() {
             return "Copying files (  " + copiedFileProgress.ToString() + " of " + fileCount.ToString() + " ) ";
         }
-        private string lblCopyingProgressCurrent() {
+        private string lblISOCopyingProgressCurrent() {
             return "Copying: " + currentOutput;
         }
-        private string lblCopyingProgressFiles() {
+        private string lblISOCopyingProgressFiles() {
             return "Copying files (  " + isoFileProgress.ToString() + " of " + totalProgress.ToString() + " ) ";
         }
         private void btnAbout_Click(object sender, EventArgs e) {
@@ -1264,7 +1264,7 @@ namespace Win81ToUSB {
         private void CurrentOutputMessage() {
             rtbLog.SelectionFont = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular);
             rtbLog.SelectionColor = Color.FromArgb(0, 0, 0);
-            rtbLog.AppendText(lblCopyingProgressCurrent() + System.Environment.NewLine);
+            rtbLog.AppendText(lblISOCopyingProgressCurrent() + System.Environment.NewLine);
             rtbLog.ScrollToCaret();
         }
 
@@ -1294,7 +1294,7 @@ namespace Win81ToUSB {
         }
 
         private void AllFilesProcessValueFormatting() {
-            grpLog.Text = lblCopyingProgressFiles();
+            grpLog.Text = lblISOCopyingProgressFiles();
         }
 
         private void ProcedureStartCheck_radDvd() {
